@@ -12,5 +12,8 @@ public class MissileHit : MonoBehaviour {
 	}
 	
 	 public void OnCollisionEnter(Collision collision){
+		Instantiate(explosion_Prefab, collision.contacts[0].point, transform.rotation);
+		HelicopterAnim.check = true;
+		Destroy(gameObject);
 	}
 }

@@ -71,7 +71,7 @@ public class ad : MonoBehaviour
     {
         this.Timer_Delay = 1;
         this.SoundOn = true;
-        this.HelicopterDesc = (string[,])Array.CreateInstance(typeof(string), new int[]{5, 4});
+        this.HelicopterDesc = (string[,])System.Array.CreateInstance(typeof(string), new int[]{5, 4});
     }
 
     public virtual void Start()
@@ -98,7 +98,7 @@ public class ad : MonoBehaviour
             PlayerPrefs.SetInt("TotalCoins", 0);
             PlayerPrefs.Save();
         }
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < Extensions.get_length(this.Arr_Helicopters); ++i)
         {
             if (PlayerPrefs.GetInt(this.Arr_Helicopters[i].name) == 0)
             {
