@@ -106,6 +106,8 @@ public class RuleTests : GameTest
         Run("tap 275 75", "tap 1152 360", "tap 1152 360", "tap 1152 360", "tap 1152 360", "tap 627 375", "tap 198 640", "tap 1152 360");
         Assert.Equal(0, PlayerPrefs.GetInt("TotalCoins"));
         Assert.Equal("F16", AppLevelData.PlayerHelicopter);
+        Run("tap 128 360");
+        Assert.Equal("Gunship", AppLevelData.PlayerHelicopter);
         Assert.DoesNotContain(Log, line => line.StartsWith("Exception"));
     }
 
