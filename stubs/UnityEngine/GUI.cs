@@ -82,9 +82,10 @@ namespace UnityEngine
             offset = new Vector2(0, 0);
             if (Input.MouseHeld && !Input.mouseBefore) pressPosition = Mouse;
         }
+        static Rect ToScreen(Rect r) { return new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height); }
         static Rect Draw(string kind, Rect r, string text, Texture2D texture)
         {
-            Rect s = new Rect(r.x + offset.x, r.y + offset.y, r.width, r.height);
+            Rect s = ToScreen(r);
             Drawn.Add(new Item { Kind = kind, Text = text, Texture = texture ? texture.name : null, Rect = s });
             return s;
         }
@@ -106,12 +107,12 @@ namespace UnityEngine
         }
         public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue)
         {
-            Rect s = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
+            Rect s = ToScreen(position);
             return Input.MouseHeld && s.Contains(Mouse) ? leftValue + (Mouse.x - s.x) / s.width * (rightValue - leftValue) : value;
         }
         public static float VerticalSlider(Rect position, float value, float topValue, float bottomValue)
         {
-            Rect s = new Rect(position.x + offset.x, position.y + offset.y, position.width, position.height);
+            Rect s = ToScreen(position);
             return Input.MouseHeld && s.Contains(Mouse) ? topValue + (Mouse.y - s.y) / s.height * (bottomValue - topValue) : value;
         }
         public static void BeginGroup(Rect position)

@@ -138,9 +138,8 @@ namespace UnityEngine
                     if (t >= 0 && (hit == null || t < first)) { first = t; hit = c; }
                 }
                 body.transform.position = p + d * (float)first;
-                if (hit == null) { body.touching = Touching(own, body.transform.position, colliders); continue; }
-                body.velocity = Vector3.zero;
-                bool entered = !body.touching.Contains(hit);
+                if (hit != null) body.velocity = Vector3.zero;
+                bool entered = hit != null && !body.touching.Contains(hit);
                 body.touching = Touching(own, body.transform.position, colliders);
                 if (!entered) continue;
                 Vector3 at = body.transform.position;
