@@ -69,6 +69,11 @@ public static class Scenes
         GameObject ground = Make("Terrain", 0, -100000, 0);
         ground.tag = "Terrain";
         ground.AddComponent<Collider>().radius = 100000;
+        // A hill on the way to the soldiers, under the aim ray and the shots at the start: flying over
+        // it lifts the craft, and from far enough back it hides the soldiers from the camera.
+        GameObject hill = Make("Hill", 0, 1, 35);
+        hill.tag = "Terrain";
+        hill.AddComponent<Collider>().radius = 20;
         Make("F16Pos1", 0, 60, 450);
         Make("F16Pos2", 0, 60, -450);
         GameObject explosion = Engine.Prefab("Explosion");
@@ -110,6 +115,7 @@ public static class Scenes
         weapons.RocketPrefab = Engine.Prefab("RocketPrefab");
         Body<RocketProjectile>(weapons.RocketPrefab, 0.25f, true, 15).explosion_Prefab = explosion;
         weapons.BulletPrefab = Engine.Prefab("Bullet");
+        Body<Bullet_Script>(weapons.BulletPrefab, 0.2f, false, 0.5f);
         weapons.AlliedJetFighter_Prefab = Engine.Prefab("AlliedJet");
         Audio(weapons.AlliedJetFighter_Prefab);
         weapons.AlliedJetFighter_Prefab.AddComponent<JetFlyBy>();
@@ -127,12 +133,15 @@ public static class Scenes
 
         GameObject bullet = Engine.Prefab("Rifle_Bullet");
         Body<Rifle_Bullet_Script>(bullet, 0.2f, false, 0.5f).explosion_Prefab = explosion;
+        // The rocket-gun soldiers fire missiles, which the rifle bullet's script aims at the player.
+        GameObject rocketGunMissile = Engine.Prefab("MissilePrefab");
+        Body<Rifle_Bullet_Script>(rocketGunMissile, 0.3f, false, 0.5f).explosion_Prefab = explosion;
         float[,] troops = { { 0, 110 }, { -5, 113 }, { 5, 107 }, { -4, 105 }, { 4, 115 } };
         for (int i = 0; i < troops.GetLength(0); i++)
         {
             GameObject soldier = Make(i % 2 == 0 ? "Marine_Troop_rifle" : "Marine_Troop_RocketGun", troops[i, 0], 2, troops[i, 1]);
             soldier.tag = "target";
-            Body<SoldiersScript>(soldier, 2, true, 80).Rifle_Bullet = bullet;
+            Body<SoldiersScript>(soldier, 2, true, 80).Rifle_Bullet = i % 2 == 0 ? bullet : rocketGunMissile;
         }
     }
 

@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// An enemy soldier. It fires its rifle at the player while the player is within range. When a
-/// rocket sets Destroyed it dies once: it stops firing, is retagged "Finish", pays its reward and
-/// leaves the player's target list.
+/// rocket sets Destroyed, or the player's guided missile hits it, it dies once: it stops firing, is
+/// retagged "Finish", pays its reward and leaves the player's target list.
 /// </summary>
 [System.Serializable]
 public class SoldiersScript : MonoBehaviour
@@ -43,5 +43,12 @@ public class SoldiersScript : MonoBehaviour
 			FireTimer = 0;
 			Instantiate (Rifle_Bullet, transform.position + Vector3.up * 2, transform.rotation);
 		}
+	}
+
+	// The player's guided missile is known by its clone's name, as the player's own OnCollisionEnter does.
+	public virtual void OnCollisionEnter (Collision collision)
+	{
+		if (collision.gameObject.name.Equals ("GuideMissilePrefab(Clone)"))
+			Destroyed = true;
 	}
 }

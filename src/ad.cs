@@ -305,7 +305,12 @@ public class ad : MonoBehaviour
             }
             AppLevelData.PlayerHelicopter = this.Arr_Helicopters[this.count].name;
         }
-        if ((this.count != (Extensions.get_length(this.Arr_Helicopters) - this.LockedArray.Count - 1)) && GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.height * 0.2f), string.Empty, this.NextGUIStyle))
+        int last = Extensions.get_length(this.Arr_Helicopters) - 1;
+        while (this.islocked(last))
+        {
+            --last;
+        }
+        if ((this.count != last) && GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.height * 0.2f), string.Empty, this.NextGUIStyle))
         {
             int b;
             if (this.count < 4)
@@ -383,6 +388,7 @@ public class ad : MonoBehaviour
             this.showMainMenu = true;
             this.Arr_Helicopters[this.count].SetActive(false);
             this.count = 0;
+            AppLevelData.PlayerHelicopter = this.Arr_Helicopters[this.count].name;
             this.ShareCheck = false;
             this.storeCheck = false;
             this.playCheck = false;

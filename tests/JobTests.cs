@@ -56,6 +56,8 @@ public class JobTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("TotalDoller"));
         Run("tap 198 640", "tap 1152 360");
         Assert.Equal("BlackHawk", AppLevelData.PlayerHelicopter);
+        Run("tap 275 75", "tap 198 640");
+        Assert.Equal("Gunship", AppLevelData.PlayerHelicopter);
     }
 
     [Fact]
@@ -104,7 +106,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void GunFiresTwoBulletsWithAOneFrameFlashAndItsSound()
+    public void GunFiresTwoBulletsWithAOneFrameFlashAndItsSoundThatFlyAlongTheAimAndGo()
     {
         Menu();
         Play();
@@ -114,8 +116,17 @@ public class JobTests : GameTest
         Assert.True(gun.particleEmitter.emit && gun.audio.isPlaying);
         Run("frames 1");
         Assert.False(gun.particleEmitter.emit);
+        Vector3 flown = Find("Bullet(Clone)").position - gun.transform.position;
+        Assert.True(flown.magnitude > 1 && Vector3.Dot(flown.normalized, Weapons.raycastTransform.forward) > 0.9999f);
         Run("frames 5", "tap 1165 58");
         Assert.Equal(4, Count("Bullet(Clone)"));
+        Run("frames 50");
+        Assert.Equal(0, Count("Bullet(Clone)"));
+        Weapons.raycastTransform.rotation = Quaternion.Euler(-20, 0, 0);
+        Run("key V 1", "frames 295");
+        Assert.Equal(2, Count("Bullet(Clone)"));
+        Run("frames 10");
+        Assert.Equal(0, Count("Bullet(Clone)"));
     }
 
     [Fact]
@@ -143,7 +154,8 @@ public class JobTests : GameTest
         Run("frames 150");
         Assert.Equal(0, Count("GuideMissilePrefab(Clone)"));
         Vector3[] blasts = Engine.Active().Where(g => g.name == "Explosion(Clone)").Select(g => g.transform.position).ToArray();
-        Assert.Contains(blasts, b => Soldiers.Any(s => s.transform.position.Equals(b)));
+        Assert.Contains(blasts, b => Soldiers.Any(s => s.transform.position.Equals(b) && s.tag == "Finish"));
+        Assert.Equal(Soldiers.Count(s => s.tag == "Finish") * 100, AppLevelData.doller);
     }
 
     [Fact]
@@ -171,11 +183,10 @@ public class JobTests : GameTest
         Vector2 crosshair = camera.WorldToScreenPoint(Weapons.CrossHairTargetPos);
         GameObject nearest = Soldiers.OrderBy(s => Vector2.Distance(camera.WorldToScreenPoint(s.transform.position), crosshair)).First();
         Assert.Same(nearest.transform, Helicopter_Weapon_Script.target);
-        GameObject hill = new GameObject("Hill") { tag = "Terrain" };
-        hill.AddComponent<Collider>().radius = 5;
-        hill.transform.position = Vector3.Lerp(camera.transform.position, nearest.transform.position, 0.5f);
-        Run("frames 1");
+        Run("hold 144 101 280");
         Assert.False(Drawn("TargetLockedPoint"));
+        Run("hold 140 223 100");
+        Assert.True(Drawn("TargetLockedPoint"));
     }
 
     [Theory]
@@ -205,7 +216,7 @@ public class JobTests : GameTest
         Menu();
         Play();
         Run("frames 90");
-        Assert.True(Count("Rifle_Bullet(Clone)") > 0);
+        Assert.True(Count("Rifle_Bullet(Clone)") > 0 && Count("MissilePrefab(Clone)") > 0);
         Run("frames 60");
         Assert.True(Weapons.HealthValue < 100);
         Run("key B 1", "frames 40");

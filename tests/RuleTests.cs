@@ -57,9 +57,8 @@ public class RuleTests : GameTest
         Transform player = Find("Player");
         Run("frames 10");
         Assert.Equal(40, player.position.y);
-        player.position = new Vector3(0, 20, 0);
-        Run("frames 10");
-        Assert.True(player.position.y > 20.5f);
+        Run("hold 140 223 120");
+        Assert.True(player.position.y > 45);
     }
 
     [Fact]
@@ -108,6 +107,9 @@ public class RuleTests : GameTest
         Assert.Equal("F16", AppLevelData.PlayerHelicopter);
         Run("tap 128 360");
         Assert.Equal("Gunship", AppLevelData.PlayerHelicopter);
+        Run("tap 275 75", "tap 1152 360", "tap 1152 360", "tap 1152 360", "tap 627 375", "tap 198 640", "tap 1152 360", "tap 1152 360", "frames 1");
+        Assert.Equal("F16", AppLevelData.PlayerHelicopter);
+        Assert.False(Drawn("Next_off"));
         Assert.DoesNotContain(Log, line => line.StartsWith("Exception"));
     }
 
