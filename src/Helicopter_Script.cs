@@ -38,8 +38,7 @@ public class Helicopter_Script: MonoBehaviour {
 	}
 	public virtual void FixedUpdate () {
 		RaycastHit hit ;
-		Physics.Raycast(transform.position - Vector3.up  , -Vector3.up , out hit  ) ;
-		if(hit.distance <= 30)
+		if(Physics.Raycast(transform.position - Vector3.up  , -Vector3.up , out hit  ) && hit.distance <= 30)
 			transform.position = Vector3.Lerp(transform.position , transform.position +  ( Vector3.up * 5), Time.deltaTime) ;
 		if(Input.GetAxis("Vertical") != 0)
 		{

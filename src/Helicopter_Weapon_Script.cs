@@ -148,8 +148,8 @@ public class Helicopter_Weapon_Script : MonoBehaviour
     {
         for(int i=0;i<TargetObjects.length;i++)
         {
-            if((TargetObjects[i] as GameObject).CompareTag("Finish")||TargetObjects[i]==null)
-           TargetObjects.RemoveAt(i);
+            if((TargetObjects[i] as GameObject)==null||(TargetObjects[i] as GameObject).CompareTag("Finish"))
+           TargetObjects.RemoveAt(i--);
         }
     }
     public IEnumerator UpdateCrosshair()
@@ -165,7 +165,7 @@ public class Helicopter_Weapon_Script : MonoBehaviour
         {
             GameObject target1 = (TargetObjects[i] as GameObject);
             GameObject target2 = (TargetObjects[i + 1] as GameObject);
-            if (target1 == null || target2 == null) UpdateTargetObjects();
+            if (target1 == null || target2 == null) { UpdateTargetObjects(); yield break; }
             Vector3 tmpPos = mCamera.WorldToScreenPoint(target1.transform.position);
             Vector2 Pos1 = new Vector2(tmpPos.x, h-tmpPos.y);
             float CDis1 = Vector2.Distance(Pos, Pos1);
@@ -188,6 +188,7 @@ public class Helicopter_Weapon_Script : MonoBehaviour
         {
            target=(TargetObjects[selectedIndex]as GameObject).transform;
             MissileCrossHairPos = mCamera.WorldToScreenPoint(target.position);
+            targetDistance = Vector2.Distance(Pos, new Vector2(MissileCrossHairPos.x, h - MissileCrossHairPos.y));
 
             RaycastHit hitInfo = new RaycastHit();
             // The target counts as hidden only when terrain is the first thing between the camera

@@ -69,12 +69,11 @@ public class RocketProjectile : MonoBehaviour {
         foreach (ContactPoint contact in collision.contacts)
         {
 
-            // Only one explosion per rocket, even with several contacts.
-            if (!exploded)
-            {
-                exploded = true;
-                Instantiate(explosion_Prefab, contact.point, transform.rotation);
-            }
+            // Only one explosion and one blast per rocket, even with several contacts.
+            if (exploded)
+                return;
+            exploded = true;
+            Instantiate(explosion_Prefab, contact.point, transform.rotation);
             // Destroy takes effect at the end of the frame, so the blast code below still runs.
             Destroy(gameObject);
             Destroy(this);

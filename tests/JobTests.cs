@@ -183,6 +183,10 @@ public class JobTests : GameTest
         Vector2 crosshair = camera.WorldToScreenPoint(Weapons.CrossHairTargetPos);
         GameObject nearest = Soldiers.OrderBy(s => Vector2.Distance(camera.WorldToScreenPoint(s.transform.position), crosshair)).First();
         Assert.Same(nearest.transform, Helicopter_Weapon_Script.target);
+        Object.Destroy(nearest);
+        Run("frames 3");
+        Assert.True(Helicopter_Weapon_Script.target && Drawn("Targets (1-5)"));
+        Assert.DoesNotContain(Log, line => line.StartsWith("Exception"));
         Run("hold 144 101 280");
         Assert.False(Drawn("TargetLockedPoint"));
         Run("hold 140 223 100");
