@@ -1,9 +1,6 @@
-using Boo.Lang.Runtime;
 using System;
 using System.Collections;
 using UnityEngine;
-using UnityScript;
-using UnityScript.Lang;
 
 [Serializable]
 public class ad : MonoBehaviour
@@ -71,7 +68,7 @@ public class ad : MonoBehaviour
     {
         this.Timer_Delay = 1;
         this.SoundOn = true;
-        this.HelicopterDesc = (string[,])System.Array.CreateInstance(typeof(string), new int[]{5, 4});
+        this.HelicopterDesc = new string[5, 4];
     }
 
     public virtual void Start()
@@ -98,14 +95,14 @@ public class ad : MonoBehaviour
             PlayerPrefs.SetInt("TotalCoins", 0);
             PlayerPrefs.Save();
         }
-        for (int i = 0; i < Extensions.get_length(this.Arr_Helicopters); ++i)
+        for (int i = 0; i < this.Arr_Helicopters.Length; ++i)
         {
             if (PlayerPrefs.GetInt(this.Arr_Helicopters[i].name) == 0)
             {
                 this.LockedArray.Add(i);
             }
         }
-        for (int i = 0; i < Extensions.get_length(this.Arr_Helicopters); ++i)
+        for (int i = 0; i < this.Arr_Helicopters.Length; ++i)
         {
             if (i != this.count)
             {
@@ -292,7 +289,7 @@ public class ad : MonoBehaviour
                     this.count = 4;
                 }
             }
-            for (a = 0; a < Extensions.get_length(this.Arr_Helicopters); ++a)
+            for (a = 0; a < this.Arr_Helicopters.Length; ++a)
             {
                 if (a != this.count)
                 {
@@ -305,7 +302,7 @@ public class ad : MonoBehaviour
             }
             AppLevelData.PlayerHelicopter = this.Arr_Helicopters[this.count].name;
         }
-        int last = Extensions.get_length(this.Arr_Helicopters) - 1;
+        int last = this.Arr_Helicopters.Length - 1;
         while (this.islocked(last))
         {
             --last;
@@ -332,7 +329,7 @@ public class ad : MonoBehaviour
                     this.count = 0;
                 }
             }
-            for (b = 0; b < Extensions.get_length(this.Arr_Helicopters); ++b)
+            for (b = 0; b < this.Arr_Helicopters.Length; ++b)
             {
                 if (b != this.count)
                 {
@@ -357,25 +354,25 @@ public class ad : MonoBehaviour
         {
             GUI.Label(new Rect(this.w * 0.72f, this.h * 0.2f, this.w * 0.2f, this.h * 0.2f), "Total Coins: " + PlayerPrefs.GetInt("TotalCoins"), this.TextStyle);
         }
-        if (RuntimeServices.EqualityOperator(AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name], 1))
+        if ((int)AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name] == 1)
         {
             GUI.DrawTexture(new Rect(this.w * 0.71f, this.h * 0.81f, this.w * 0.1f, this.h * 0.1f), this.RocketsTex);
             GUI.DrawTexture(new Rect(this.w * 0.82f, this.h * 0.81f, this.w * 0.1f, this.h * 0.1f), this.GunTex);
         }
-        else if (RuntimeServices.EqualityOperator(AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name], 2))
+        else if ((int)AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name] == 2)
         {
             GUI.DrawTexture(new Rect(this.w * 0.655f, this.h * 0.81f, this.w * 0.1f, this.h * 0.1f), this.DropBombsTex);
             GUI.DrawTexture(new Rect(this.w * 0.765f, this.h * 0.81f, this.w * 0.1f, this.h * 0.1f), this.RocketsTex);
             GUI.DrawTexture(new Rect(this.w * 0.875f, this.h * 0.81f, this.w * 0.1f, this.h * 0.1f), this.GunTex);
         }
-        else if (RuntimeServices.EqualityOperator(AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name], 3))
+        else if ((int)AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name] == 3)
         {
             GUI.DrawTexture(new Rect(this.w * 0.765f, this.h * 0.76f, this.w * 0.1f, this.h * 0.1f), this.MissilesTex);
             GUI.DrawTexture(new Rect(this.w * 0.655f, this.h * 0.88f, this.w * 0.1f, this.h * 0.1f), this.DropBombsTex);
             GUI.DrawTexture(new Rect(this.w * 0.765f, this.h * 0.88f, this.w * 0.1f, this.h * 0.1f), this.RocketsTex);
             GUI.DrawTexture(new Rect(this.w * 0.875f, this.h * 0.88f, this.w * 0.1f, this.h * 0.1f), this.GunTex);
         }
-        else if (RuntimeServices.EqualityOperator(AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name], 4) || RuntimeServices.EqualityOperator(AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name], 5))
+        else if ((int)AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name] == 4 || (int)AppLevelData.HelicoptersRank[this.Arr_Helicopters[this.count].name] == 5)
         {
             GUI.DrawTexture(new Rect(this.w * 0.71f, this.h * 0.76f, this.w * 0.1f, this.h * 0.1f), this.MissilesTex);
             GUI.DrawTexture(new Rect(this.w * 0.82f, this.h * 0.76f, this.w * 0.1f, this.h * 0.1f), this.BigMissileTex);
@@ -489,7 +486,7 @@ public class ad : MonoBehaviour
                 --this.count;
             }
             int a;
-            for (a = 0; a < Extensions.get_length(this.Arr_Helicopters); ++a)
+            for (a = 0; a < this.Arr_Helicopters.Length; ++a)
             {
                 if (a != this.count)
                 {
@@ -497,14 +494,14 @@ public class ad : MonoBehaviour
                 }
             }
         }
-        if ((this.count != (Extensions.get_length(this.Arr_Helicopters) - 1)) && GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.height * 0.2f), string.Empty, this.NextGUIStyle))
+        if ((this.count != (this.Arr_Helicopters.Length - 1)) && GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.height * 0.2f), string.Empty, this.NextGUIStyle))
         {
             if (this.count < 4)
             {
                 ++this.count;
             }
             int b;
-            for (b = 0; b < Extensions.get_length(this.Arr_Helicopters); ++b)
+            for (b = 0; b < this.Arr_Helicopters.Length; ++b)
             {
                 if (b != this.count)
                 {

@@ -1,5 +1,5 @@
-// Stand-in for the engine's script runtime (UnityScript.Lang): the growable Array and the length
-// helper that the game's scripts call.
+// Stand-in for the engine's script runtime (UnityScript.Lang): the growable Array that the game's
+// scripts call.
 using System.Collections;
 
 namespace UnityScript.Lang
@@ -11,10 +11,5 @@ namespace UnityScript.Lang
         public object this[int index] { get { return items[index]; } set { items[index] = value; } }
         public void push(object value) { items.Add(value); }
         public void RemoveAt(int index) { items.RemoveAt(index); }
-    }
-
-    public static class Extensions
-    {
-        public static int get_length(System.Array array) { return array.Length; }
     }
 }
