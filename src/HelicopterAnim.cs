@@ -24,7 +24,7 @@ public class HelicopterAnim : MonoBehaviour
 		check = false;
 		// Centred box. On a 1000x500 screen it spans x 450 to 550 and y 225 to 275.
 		Titrect=new LTRect(Screen.width*0.45f,Screen.height*0.45f,Screen.width*0.1f,Screen.height*0.1f);
-		twean();
+		tween();
 		Title.fontSize=AppLevelData.GetFontSize(12);
 		Target=Pos1.transform;
 	}
@@ -36,7 +36,7 @@ public class HelicopterAnim : MonoBehaviour
 		}
 	}
 	
-	public virtual void twean ()
+	public virtual void tween ()
 	{
 		// Hides the title over 1 second before the later fade-in.
 		LeanTween.alpha(Titrect,0,1f).setEase(LeanTweenType.easeOutQuad);
@@ -63,17 +63,17 @@ public class HelicopterAnim : MonoBehaviour
 		 	LTDescr Titledescr=LeanTween.alpha(Titrect,1f,7f).setEase(LeanTweenType.easeInCirc);
 			// The later setEase on the same descriptor replaces easeInCirc. When the 7-second
 			// fade-in ends, MainMenu loads.
-			Titledescr.setOnComplete(DisplayTittle).setEase(LeanTweenType.easeOutQuad);
+			Titledescr.setOnComplete(LoadMainMenu).setEase(LeanTweenType.easeOutQuad);
 		}
 		
 		var Pos = Target.position;
-		var TargetPos = Quaternion.LookRotation(Pos-transform.position,Vector3.up);
+		var TargetRotation = Quaternion.LookRotation(Pos-transform.position,Vector3.up);
 		
-		transform.rotation = Quaternion.Slerp(transform.rotation, TargetPos, Time.deltaTime *0.3f);
+		transform.rotation = Quaternion.Slerp(transform.rotation, TargetRotation, Time.deltaTime *0.3f);
 		transform.position=Vector3.MoveTowards(transform.position,Target.position,Time.deltaTime *915.5f);
 	}
 	
-	public virtual void DisplayTittle ()
+	public virtual void LoadMainMenu ()
 	{
 		Application.LoadLevel("MainMenu");
 	}

@@ -32,8 +32,8 @@ public class JetFlyBy : MonoBehaviour
 			Destination=StartingPos.position;
 		}
 			
-		var TargetPos = Quaternion.LookRotation(Destination-transform.position,Vector3.up);
-		transform.rotation = Quaternion.Slerp(transform.rotation, TargetPos, Time.deltaTime *1.5f);	
+		var TargetRotation = Quaternion.LookRotation(Destination-transform.position,Vector3.up);
+		transform.rotation = Quaternion.Slerp(transform.rotation, TargetRotation, Time.deltaTime *1.5f);	
 		// MoveTowards stops exactly on Destination, so the 2-unit checks are met even at 450.5
 		// units per second.
 		transform.position=Vector3.MoveTowards(transform.position,Destination,Time.deltaTime *450.5f);

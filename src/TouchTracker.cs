@@ -41,7 +41,7 @@ public class TouchTracker
 		// Zones scale with the screen. On a 1000x500 screen, UpVC spans x 40 to 180 and y 310 to
 		// 380.
 		Rect UpVC = new Rect (ScreenWidth * 0.04f, ScreenHeight * 0.62f, ScreenWidth * 0.140f, ScreenHeight * 0.14f);
-		Rect DwonVC = new Rect (ScreenWidth * 0.053f, ScreenHeight * 0.81f, ScreenWidth * 0.12f, ScreenHeight * 0.1f);
+		Rect DownVC = new Rect (ScreenWidth * 0.053f, ScreenHeight * 0.81f, ScreenWidth * 0.12f, ScreenHeight * 0.1f);
 		Rect RocketsVC = new Rect (ScreenWidth * 0.73f, ScreenHeight * 0.88f, ScreenWidth * 0.10f, ScreenHeight * 0.10f);
 		Rect BulletsVC = new Rect (ScreenWidth * 0.85f, ScreenHeight * 0.86f, ScreenWidth * 0.12f, ScreenHeight * 0.12f);
 
@@ -50,7 +50,7 @@ public class TouchTracker
 			forward = true;
 		}
 
-		if (DwonVC.Contains(InputPos)) {
+		if (DownVC.Contains(InputPos)) {
 			Helicopter_Script.moveBackward = true;
 			backward = true;
 		}

@@ -12,7 +12,7 @@ public class ad : MonoBehaviour
     private LTRect ShareBtnRect;
     private LTRect MoreBtnRect;
     private LTRect SoundBtnRect;
-    private Rect palyRect;
+    private Rect playRect;
     private Rect storeRect;
     private Rect shareRect;
     private Rect moreRect;
@@ -111,7 +111,7 @@ public class ad : MonoBehaviour
         }
         AppLevelData.PlayerHelicopter = this.Arr_Helicopters[this.count].name;
         this.PositionsAndTextureLoaded();
-        this.HelicoterDetails();
+        this.HelicopterDetails();
         this.ShareBtnRect = new LTRect(this.w * -0.25f, this.h * 0.78f, this.w * 0.15f, this.h * 0.2f);
         this.StoreBtnRect = new LTRect(this.w * 0.03f, this.h * 1.25f, this.w * 0.32f, this.h * 0.2f);
         this.MoreBtnRect = new LTRect(this.w * 1.25f, this.h * 0.78f, this.w * 0.15f, this.h * 0.2f);
@@ -119,7 +119,7 @@ public class ad : MonoBehaviour
         this.SoundBtnRect = new LTRect(this.w * -0.25f, this.h * 0.02f, this.w * 0.1f, this.h * 0.1f);
         this.shareRect = new Rect(this.w * 0.02f, this.h * 0.1f, this.w * 0.08f, this.h * 0.12f);
         this.storeRect = new Rect(this.w * 0.14f, this.h * 0.03f, this.w * 0.15f, this.h * 0.15f);
-        this.palyRect = new Rect(this.w * 0.73f, this.h * 0.03f, this.w * 0.15f, this.h * 0.15f);
+        this.playRect = new Rect(this.w * 0.73f, this.h * 0.03f, this.w * 0.15f, this.h * 0.15f);
         this.moreRect = new Rect(this.w * 0.9f, this.h * 0.1f, this.w * 0.08f, this.h * 0.12f);
         this.ShareCheck = false;
         this.storeCheck = false;
@@ -177,7 +177,7 @@ public class ad : MonoBehaviour
                     this.count = 0;
                     this.showMainMenu = false;
                 }
-                if (this.palyRect.Contains(touch.position) && (!this.playCheck))
+                if (this.playRect.Contains(touch.position) && (!this.playCheck))
                 {
                     this.playCheck = true;
                     this.audio.PlayOneShot(this.ClickSound);
@@ -200,7 +200,7 @@ public class ad : MonoBehaviour
                 {
                     this.storeCheck = false;
                 }
-                if (this.palyRect.Contains(touch.position))
+                if (this.playRect.Contains(touch.position))
                 {
                     this.playCheck = false;
                 }
@@ -571,7 +571,7 @@ public class ad : MonoBehaviour
         this.NoBtnStyle.active.background = (Texture2D)Resources.Load("MainMenu/cross_on");
     }
 
-    public virtual void HelicoterDetails()
+    public virtual void HelicopterDetails()
     {
         this.HelicopterDesc[0, 0] = "Apache";
         this.HelicopterDesc[0, 1] = "Apache is a four-blade, twin-engine attack helicopter with tailwheel-type \nlanding gear arrangement.";
