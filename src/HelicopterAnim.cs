@@ -80,7 +80,6 @@ public class HelicopterAnim : MonoBehaviour
 	
 	public virtual IEnumerator FireRockets ()
 	{
-		Quaternion rotation = transform.rotation * Quaternion.Euler(0, 90, 0);
 		    
 		    
 		    // Existing rockets are moved and shown, not spawned.

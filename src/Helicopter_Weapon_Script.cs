@@ -68,7 +68,7 @@ public class Helicopter_Weapon_Script : MonoBehaviour
     int HelicopterRank;
     public void  Awake(){
 	 	mTransform = transform;
-		AppLevelData AppLevelDataObj = AppLevelData.GetInstance ();
+		AppLevelData.GetInstance ();
 	}
     
     public void  Start()

@@ -269,7 +269,6 @@ public class ad : MonoBehaviour
         }
         if ((this.count != 0) && GUI.Button(new Rect(Screen.width * 0.05f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.height * 0.2f), string.Empty, this.PrevGUIStyle))
         {
-            int a;
             if (this.count > 0)
             {
                 --this.count;
@@ -289,7 +288,7 @@ public class ad : MonoBehaviour
                     this.count = 4;
                 }
             }
-            for (a = 0; a < this.Arr_Helicopters.Length; ++a)
+            for (int a = 0; a < this.Arr_Helicopters.Length; ++a)
             {
                 if (a != this.count)
                 {
@@ -309,7 +308,6 @@ public class ad : MonoBehaviour
         }
         if ((this.count != last) && GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.4f, Screen.width * 0.1f, Screen.height * 0.2f), string.Empty, this.NextGUIStyle))
         {
-            int b;
             if (this.count < 4)
             {
                 ++this.count;
@@ -329,7 +327,7 @@ public class ad : MonoBehaviour
                     this.count = 0;
                 }
             }
-            for (b = 0; b < this.Arr_Helicopters.Length; ++b)
+            for (int b = 0; b < this.Arr_Helicopters.Length; ++b)
             {
                 if (b != this.count)
                 {
@@ -485,8 +483,7 @@ public class ad : MonoBehaviour
             {
                 --this.count;
             }
-            int a;
-            for (a = 0; a < this.Arr_Helicopters.Length; ++a)
+            for (int a = 0; a < this.Arr_Helicopters.Length; ++a)
             {
                 if (a != this.count)
                 {
@@ -500,8 +497,7 @@ public class ad : MonoBehaviour
             {
                 ++this.count;
             }
-            int b;
-            for (b = 0; b < this.Arr_Helicopters.Length; ++b)
+            for (int b = 0; b < this.Arr_Helicopters.Length; ++b)
             {
                 if (b != this.count)
                 {
