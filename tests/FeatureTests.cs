@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job the game offers, from its start, on input a user gives.</summary>
-public class JobTests : GameTest
+/// <summary>One test for each thing the game offers, from its start, on input a user gives.</summary>
+public class FeatureTests : GameTest
 {
     [Fact]
     public void IntroFliesToPos3FiresRightThenLeftShowsTheTitleAndLoadsTheMenu()
